@@ -43,7 +43,7 @@ namespace DevTools
             item.itemName = itemName;
             // Items without a default input run directly and remember their own name as input.
             var oneExecute = string.IsNullOrEmpty(defaultInput);
-            item.type = oneExecute ? GMItemType.ExecuteManually : GMItemType.WithInput;
+            item.type = oneExecute ? GMItemType.ExecuteImmediately : GMItemType.WithInput;
             // A stored input from an earlier run wins over the given default.
             item.defaultInput = PlayerPrefs.GetString(item.prefKey, oneExecute ? itemName : defaultInput);
             item.itemFunc = itemFunc;

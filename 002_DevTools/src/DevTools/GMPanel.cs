@@ -41,7 +41,10 @@ namespace DevTools
         private int mCurItemIndex = -1;
 
         private string mCurInput;
-        private string[] mCurArgs;
+        // The split is on single spaces, and index 0 is the command word. "SetFog 1 0 100"
+        // becomes ["SetFog","1","0","100"], so handlers read arguments from index 1. Two
+        // spaces in a row produce an empty entry, which shifts the later arguments.
+        private string[] mCurArgs { get { return mCurInput.Split(' '); } }
         private int mResultID;
         private string mCurResult;
 
@@ -144,8 +147,7 @@ namespace DevTools
         /// </summary>
         public void ExecuteGMItem(string menuPath, string input="")
         {
-            // The input must be stored before PerExecute, because PerExecute splits mCurInput into
-            // mCurArgs, and the handlers read only mCurArgs.
+            // The handlers read their arguments from mCurInput, split as mCurArgs.
             mCurInput = input;
             PerExecute();
 
@@ -416,10 +418,6 @@ namespace DevTools
 
         void PerExecute()
         {
-            // The split is on single spaces, and index 0 is the command word. "SetFog 1 0 100"
-            // becomes ["SetFog","1","0","100"], so handlers read arguments from index 1. Two
-            // spaces in a row produce an empty entry, which shifts the later arguments.
-            mCurArgs = mCurInput.Split(' ');
             // The result is cleared before the handler runs, so PostExecute can tell whether the
             // handler reported anything.
             mCurResult = "";
@@ -1014,12 +1012,8 @@ namespace DevTools
 
                 if (bad)
                 {
-                    
+                    Debug.LogError(tex.name + ", " + format + ", " + tex.width + "*" + tex.height, tex);
                 }
-
-                // Every Texture2D is logged with its format and size, not only the RGBA32 and
-                // RGB24 ones.
-                Debug.LogError(tex.name + ", " + format + ", " + tex.width + "*" + tex.height, tex);
             }
         }
 
