@@ -153,9 +153,12 @@ namespace DevTools
 
             // A non-empty return from the path lookup is logged as an error. PostExecute only
             // fills in the default "done" text when nothing set a result.
-            mCurResult = mRootMenu.ExecuteGMItemByPath(menuPath);
-            if (!string.IsNullOrEmpty(mCurResult))
-                Debug.LogError(mCurResult);
+            var error = mRootMenu.ExecuteGMItemByPath(menuPath);
+            if (!string.IsNullOrEmpty(error))
+            {
+                mCurResult = error;
+                Debug.LogError(error);
+            }
 
             PostExecute();
         }
@@ -198,7 +201,10 @@ namespace DevTools
             if(mShrink)
             {
                 if (GUI.Button(mShrinkRect, "展开"))
+                {
                     mShrink = false;
+                    UpdateEventSys();
+                }
             }
             else
             {
@@ -269,6 +275,7 @@ namespace DevTools
                         // holds the path from the root to the current menu.
                         mMenuStack.Add(mCurMenu);
                         mCurMenu = childMenu;
+                        mCurItemIndex = -1;
                     }
                 }
 
@@ -355,6 +362,7 @@ namespace DevTools
                     mMenuStack.RemoveAt(lastIndex);
                 }
 
+                mCurItemIndex = -1;
                 mCurInput = "";
                 mCurResult = "";
             }
