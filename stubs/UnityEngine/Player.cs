@@ -101,7 +101,8 @@ namespace UnityEngine
 
         /// <summary>
         /// As a restart of the game: every object is gone, the screen is back at its start size,
-        /// no finger is down, and PlayerPrefs are read again from their file.
+        /// no finger is down, the frame clock starts anew, and PlayerPrefs are read again from their
+        /// file.
         /// </summary>
         public static void Restart()
         {
@@ -109,6 +110,7 @@ namespace UnityEngine
                 if (obj) obj.DestroyNow();
             Screen.SetResolution(1920, 1080, true);
             sTouchCount = 0;
+            sLastFrame = sClock.Elapsed.TotalSeconds;
             PlayerPrefs.Reload();
         }
 
