@@ -275,9 +275,9 @@ public class GMItemTests : Scene
     public void CastCostMeasuresHitNothingOutsideTheirMask()
     {
         Add<MeshCollider>();
-        Assert.Matches(@"# 测量完毕，射中 0，用时：\d", Gm("性能/物理/测量 Raycast 消耗", "Raycast 100 1000 All=1"));
-        Assert.Matches(@"# 测量完毕，射中 0，用时：\d", Gm("性能/物理/测量 Sphereast 消耗", "Sphereast 100 0.25 1000 All=0"));
-        Assert.Matches(@"# 测量完毕，相交 0，用时：\d", Gm("性能/物理/测量 OverlapSphere 消耗", "OverlapSphere 100 1"));
+        Assert.Matches(@"# \n?测量完毕，射中 0，用时：\d", Gm("性能/物理/测量 Raycast 消耗", "Raycast 100 1000 All=1"));
+        Assert.Matches(@"# \n?测量完毕，射中 0，用时：\d", Gm("性能/物理/测量 Sphereast 消耗", "Sphereast 100 0.25 1000 All=0"));
+        Assert.Matches(@"# \n?测量完毕，相交 0，用时：\d", Gm("性能/物理/测量 OverlapSphere 消耗", "OverlapSphere 100 1"));
     }
 
     [Fact]
