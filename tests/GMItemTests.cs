@@ -52,6 +52,17 @@ public class GMItemTests : Scene
         Assert.Equal(Vector3.zero, big.transform.localEulerAngles);
         Assert.Equal(new Vector3(2, 4, 6), big.transform.localScale);
         Assert.Same(smallMesh, small.GetComponent<MeshFilter>().sharedMesh);
+
+        var parent = new GameObject("Parent").transform;
+        parent.localPosition = new Vector3(10, 0, 0);
+        parent.localScale = new Vector3(2, 2, 2);
+        var child = Cube();
+        child.GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[200] };
+        child.transform.SetParent(parent);
+        child.transform.localPosition = new Vector3(1, 0, 0);
+        Gm("图形/场景/简化模型（看三角片消耗）");
+        Assert.Equal(new Vector3(12, 0, 0), child.transform.position);
+        Assert.Equal(new Vector3(2, 2, 2), child.transform.lossyScale);
     }
 
     [Fact]
@@ -129,9 +140,14 @@ public class GMItemTests : Scene
         Assert.False(weapon);
         Assert.Contains("# 找不到类型 ACTSystem.无", Gm("销毁/自定义类型", "Destory ACTSystem.无"));
 
-        Assert.Equal("", Step("click 销毁/...", "click 基础组件/...", "click GameObject"));
+        Assert.Contains("# 销毁了 4个 GameObject", Step("click 销毁/...", "click 基础组件/...", "click GameObject"));
         Assert.False(camera);
-        Assert.Same(DevTools.DevTools.instance.gameObject, Assert.Single(UnityEngine.Object.FindObjectsOfType<GameObject>()));
+        Assert.Equal(new[] { DevTools.DevTools.instance.gameObject, DevTools.GMPanel.instance.gameObject }, UnityEngine.Object.FindObjectsOfType<GameObject>());
+
+        Player.Restart();
+        var cube = Cube();
+        Assert.Contains("# 销毁了 1个 GameObject", Gm("销毁/基础组件/GameObject"));
+        Assert.False(cube);
     }
 
     [Fact]
@@ -263,6 +279,13 @@ public class GMItemTests : Scene
         Assert.Null(label.GetComponent<Canvas>());
         Assert.True(canvas);
 
+        panel.AddComponent<Canvas>();
+        new GameObject("Image", typeof(CanvasRenderer)).transform.SetParent(panel.transform);
+        Gm("性能/UI/拆分 Canvas");
+        Assert.Null(label.GetComponent<Canvas>());
+        Assert.NotNull(panel.transform.GetChild(0).GetComponent<Canvas>());
+        Gm("性能/UI/恢复 Canvas");
+
         Assert.Contains("# 当前 False，总计 1个", Gm("性能/UI/Text 开关"));
         Assert.False(text.enabled);
         Gm("性能/UI/GraphicRaycaster 开关");
@@ -272,12 +295,12 @@ public class GMItemTests : Scene
     }
 
     [Fact]
-    public void CastCostMeasuresHitNothingOutsideTheirMask()
+    public void CastCostMeasuresHitTheCollidersOfTheDefaultLayers()
     {
         Add<MeshCollider>();
-        Assert.Matches(@"# \n?测量完毕，射中 0，用时：\d", Gm("性能/物理/测量 Raycast 消耗", "Raycast 100 1000 All=1"));
-        Assert.Matches(@"# \n?测量完毕，射中 0，用时：\d", Gm("性能/物理/测量 Sphereast 消耗", "Sphereast 100 0.25 1000 All=0"));
-        Assert.Matches(@"# \n?测量完毕，相交 0，用时：\d", Gm("性能/物理/测量 OverlapSphere 消耗", "OverlapSphere 100 1"));
+        Assert.Matches(@"# \n?测量完毕，射中 100，用时：\d", Gm("性能/物理/测量 Raycast 消耗", "Raycast 100 1000 All=1"));
+        Assert.Matches(@"# \n?测量完毕，射中 100，用时：\d", Gm("性能/物理/测量 Sphereast 消耗", "Sphereast 100 0.25 1000 All=0"));
+        Assert.Matches(@"# \n?测量完毕，相交 100，用时：\d", Gm("性能/物理/测量 OverlapSphere 消耗", "OverlapSphere 100 0.5"));
     }
 
     [Fact]
@@ -288,6 +311,7 @@ public class GMItemTests : Scene
         var other = Add<Camera>();
         Assert.Contains("# 当前：False", Gm("性能/其它/遮挡剔除开关"));
         Assert.False(other.useOcclusionCulling);
+        Assert.Contains("# 错误，没找到 UnityEngine.AudioSource", Gm("性能/其它/AudioSource"));
         var audio = Add<AudioSource>();
         Assert.Contains("# 当前 False，总计 1个", Gm("性能/其它/AudioSource"));
         Assert.False(audio.enabled);

@@ -98,6 +98,10 @@ public class GMPanelBrowseTests : Scene
         Player.Restart();
         DevTools.DevTools.Create();
         Assert.Contains("GM 面板 (100, 50)", Step("key PageUp"));
+        Step("drag 100 70");
+        Player.Restart();
+        DevTools.DevTools.Create();
+        Assert.Contains("GM 面板 (100, 70)", Step("key PageUp"));
         Step("drag 5000 3000");
         Player.Restart();
         DevTools.DevTools.Create();

@@ -202,10 +202,26 @@ namespace UnityEngine
         public Transform parent { get { return mParent; } set { SetParent(value); } }
         public int childCount { get { return mChildren.Count; } }
 
+        public Transform root { get { return mParent != null ? mParent.root : this; } }
         public Transform GetChild(int index) { return mChildren[index]; }
 
         /// <summary>
-        /// No world space is kept, so worldPositionStays changes nothing.
+        /// World space without rotation: the parents' positions and scales only.
+        /// </summary>
+        public Vector3 lossyScale { get { return mParent != null ? Vector3.Scale(mParent.lossyScale, localScale) : localScale; } }
+        public Vector3 position
+        {
+            get { return mParent != null ? Vector3.Scale(mParent.lossyScale, localPosition) + mParent.position : localPosition; }
+            set
+            {
+                var scale = mParent != null ? mParent.lossyScale : Vector3.one;
+                var offset = mParent != null ? value - mParent.position : value;
+                localPosition = new Vector3(offset.x / scale.x, offset.y / scale.y, offset.z / scale.z);
+            }
+        }
+
+        /// <summary>
+        /// The local values are kept, whatever worldPositionStays says.
         /// </summary>
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {

@@ -88,9 +88,9 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Centred on the object's position, as large as its scale.
+        /// Centred on the object's world position, as large as its world scale.
         /// </summary>
-        public Bounds bounds { get { return new Bounds(transform.localPosition, transform.localScale); } }
+        public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -199,24 +199,37 @@ namespace UnityEngine
 
     public class MeshCollider : Collider { }
 
-    public struct Ray { }
+    public struct Ray
+    {
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+        public Vector3 origin { get; set; }
+        public Vector3 direction { get; set; }
+    }
     public struct RaycastHit { }
 
     /// <summary>
     /// No geometry: a cast or an overlap hits every enabled collider whose layer is in the mask,
-    /// and so nothing for the mask 0.
+    /// and so nothing for the mask 0. A cast without a direction hits nothing.
     /// </summary>
     public static class Physics
     {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+
         private static Collider[] InMask(int layerMask)
         {
             return Object.FindObjectsOfType<Collider>().Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
         }
 
-        public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return InMask(layerMask).Length > 0; }
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[InMask(layerMask).Length]; }
-        public static bool SphereCast(Ray ray, float radius, float maxDistance, int layerMask) { return InMask(layerMask).Length > 0; }
-        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance, int layerMask) { return new RaycastHit[InMask(layerMask).Length]; }
+        private static Collider[] Cast(Ray ray, int layerMask)
+        {
+            var d = ray.direction;
+            return d.x == 0 && d.y == 0 && d.z == 0 ? new Collider[0] : InMask(layerMask);
+        }
+
+        public static bool Raycast(Ray ray, float maxDistance, int layerMask) { return Cast(ray, layerMask).Length > 0; }
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask) { return new RaycastHit[Cast(ray, layerMask).Length]; }
+        public static bool SphereCast(Ray ray, float radius, float maxDistance, int layerMask) { return Cast(ray, layerMask).Length > 0; }
+        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance, int layerMask) { return new RaycastHit[Cast(ray, layerMask).Length]; }
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return InMask(layerMask); }
     }
 

@@ -150,6 +150,9 @@ namespace DevTools
         {
             mDisplay = !mDisplay;
             PlayerPrefs.SetInt(PrefKey_DevTools, mDisplay ? 1 : 0);
+            // Hiding closes open sub items, so the event system is not left off.
+            if (!mDisplay && instance != null && instance.mShowSubItems)
+                instance.ToggleSubItems();
         }
 
         /// <summary>

@@ -209,12 +209,13 @@ namespace DevTools
             else
             {
                 var x = mWinRect.x;
-                // GUILayout.Window returns the rect after any drag this frame. Only a change in x
-                // triggers a save, and y is written alongside it.
+                var y = mWinRect.y;
+                // GUILayout.Window returns the rect after any drag this frame. A change in x or y
+                // triggers a save of both.
                 mWinRect = GUILayout.Window(mWinId, mWinRect, WinFunc, mTitle);
                 GUI.Box(mWinRect, "");
 
-                if (x != mWinRect.x)
+                if (x != mWinRect.x || y != mWinRect.y)
                 {
                     PlayerPrefs.SetFloat("GMPanel_WinRect_X", mWinRect.x);
                     PlayerPrefs.SetFloat("GMPanel_WinRect_Y", mWinRect.y);
@@ -663,10 +664,13 @@ namespace DevTools
                     {
                         var t = filter.transform;
                         // Renderer bounds are in world space. Each replaced object is reset to an
-                        // unrotated box matching the centre and size of its former bounds.
-                        t.localPosition = renderer.bounds.center;
+                        // unrotated box matching the centre and size of its former bounds, read
+                        // before the transform changes them; the size is divided by the parent's scale.
+                        var bounds = renderer.bounds;
+                        var parentScale = t.parent != null ? t.parent.lossyScale : Vector3.one;
+                        t.position = bounds.center;
                         t.localEulerAngles = Vector3.zero;
-                        t.localScale = renderer.bounds.size;
+                        t.localScale = new Vector3(bounds.size.x / parentScale.x, bounds.size.y / parentScale.y, bounds.size.z / parentScale.z);
                         filter.sharedMesh = meshToApply;
                     }
                 }
@@ -891,8 +895,9 @@ namespace DevTools
             var num = 0;
             foreach (var go in goes)
             {
-                // The DevTools root object is skipped by reference.
-                if (go != DevTools.instance.gameObject)
+                // Objects under the panel's own root are skipped: the DevTools root with its
+                // children, or the panel alone when it has no root.
+                if (go.transform.root != transform.root)
                 {
                     Destroy(go.gameObject);
                     ++num;
@@ -1638,11 +1643,12 @@ namespace DevTools
             var childCanvases = parentCanvas.GetComponentsInChildren<Canvas>();
             foreach (var c in childCanvases)
             {                
+                // GetComponentsInChildren includes the Canvas itself, so a leaf finds just one.
                 var childCanvasCanvases = c.GetComponentsInChildren<Canvas>();
-                if (childCanvasCanvases.Length > 0)
+                if (c == parentCanvas || childCanvasCanvases.Length > 1)
                     continue;
 
-                rendererNum -= c.GetComponentsInChildren<CanvasRenderer>(true).Length;
+                rendererNum -= c.GetComponentsInChildren<CanvasRenderer>().Length;
             }
 
             return rendererNum;
@@ -1699,8 +1705,8 @@ namespace DevTools
             // only.
             var time1 = watch.Elapsed.TotalSeconds;
 
-            var ray = new Ray();
-            var layerMask = 0;
+            var ray = new Ray(Vector3.zero, Vector3.forward);
+            var layerMask = Physics.DefaultRaycastLayers;
             var hitNum = 0;
             if (isRaycastAll)
             {
@@ -1741,8 +1747,8 @@ namespace DevTools
             watch.Start();
             var time1 = watch.Elapsed.TotalSeconds;
 
-            var ray = new Ray();
-            var layerMask = 0;
+            var ray = new Ray(Vector3.zero, Vector3.forward);
+            var layerMask = Physics.DefaultRaycastLayers;
             var hitNum = 0;
             if (isRaycastAll)
             {
@@ -1773,15 +1779,14 @@ namespace DevTools
         private void MeasureOverlapSphereCost()
         {
             var num = Convert.ToInt32(mCurArgs[1]);
-            // The radius is parsed as an integer, so "0.5" cannot be given here.
-            var radius = Convert.ToInt32(mCurArgs[2]);
+            var radius = Convert.ToSingle(mCurArgs[2]);
 
             var watch = new System.Diagnostics.Stopwatch();
             watch.Start();
             var time1 = watch.Elapsed.TotalSeconds;
 
             var ray = new Ray();
-            var layerMask = 0;
+            var layerMask = Physics.DefaultRaycastLayers;
             var hitNum = 0;
             var position = Vector3.zero;
             for (var i = 0; i < num; i++)
@@ -1838,7 +1843,9 @@ namespace DevTools
             var type = typeof (T);
             // UnityEngine.Object has no enabled property, so it is looked up by reflection on T.
             var pi = type.GetProperty("enabled");
-            if (pi != null)
+            if (objs.Length == 0)
+                SetCurResult("错误，没找到 " + type);
+            else if (pi != null)
             {
                 var enable = (bool)pi.GetValue(objs[0], null);
                 foreach (var o in objs)
