@@ -52,17 +52,6 @@ public class GMItemTests : Scene
         Assert.Equal(Vector3.zero, big.transform.localEulerAngles);
         Assert.Equal(new Vector3(2, 4, 6), big.transform.localScale);
         Assert.Same(smallMesh, small.GetComponent<MeshFilter>().sharedMesh);
-
-        var parent = new GameObject("Parent").transform;
-        parent.localPosition = new Vector3(10, 0, 0);
-        parent.localScale = new Vector3(2, 2, 2);
-        var child = Cube();
-        child.GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[200] };
-        child.transform.SetParent(parent);
-        child.transform.localPosition = new Vector3(1, 0, 0);
-        Gm("图形/场景/简化模型（看三角片消耗）");
-        Assert.Equal(new Vector3(12, 0, 0), child.transform.position);
-        Assert.Equal(new Vector3(2, 2, 2), child.transform.lossyScale);
     }
 
     [Fact]

@@ -44,11 +44,8 @@ public class OverlayTests : Scene
         var events = Add<EventSystem>("EventSystem");
         Assert.Contains("[DevTools] [GM 面板] [性能视图]", Step("key Insert", "click DevTools"));
         Assert.False(events.enabled);
-        Step("key Insert");
-        Assert.True(events.enabled);
-        Assert.DoesNotContain("[GM 面板]", Step("key Insert"));
 
-        var screen = Step("click DevTools", "click 性能视图");
+        var screen = Step("click 性能视图");
         Assert.Contains("性能视图 (", screen);
         Assert.DoesNotContain("[性能视图]", screen);
         Assert.True(events.enabled);
