@@ -88,25 +88,25 @@ namespace DevTools
         /// </summary>
         public string ExecuteGMItemByPath(string menuPath)
         {
-            var pinedMenu = this;
+            var menu = this;
             string[] splits = menuPath.Split(new[] { '/' });
             for (int i = 0, imax = splits.Length - 2; i <= imax; i++)
             {
-                pinedMenu = pinedMenu.FindChildMenus(splits[i]);
-                if (pinedMenu == null)
+                menu = menu.FindChildMenu(splits[i]);
+                if (menu == null)
                 {
                     break;
                 }
             }
-            if (pinedMenu != null)
+            if (menu != null)
             {
                 var item = splits[splits.Length - 1];
-                return pinedMenu.ExecuteGMItem(item);
+                return menu.ExecuteGMItem(item);
             }
             return "执行失败，没找到对应 GM 项目：" + menuPath;
         }
 
-        private GMMenu FindChildMenus(string child)
+        private GMMenu FindChildMenu(string child)
         {
             for (int i = 0, imax = childMenus.Count; i < imax; i++)
             {

@@ -107,7 +107,7 @@ namespace DevTools
                 go.SetActive(false);
                 DontDestroyOnLoad(go);
 
-                // When a DevTools root exists, the panel becomes its child. DestoryAllGameObjects
+                // When a DevTools root exists, the panel becomes its child. DestroyAllGameObjects
                 // and DestroyObjects skip objects by that DevTools identity.
                 if (DevTools.instance != null)
                     sInstance.transform.SetParent(DevTools.instance.transform, false);
@@ -149,7 +149,7 @@ namespace DevTools
         {
             // The handlers read their arguments from mCurInput, split as mCurArgs.
             mCurInput = input;
-            PerExecute();
+            PreExecute();
 
             // A non-empty return from the path lookup is logged as an error. PostExecute only
             // fills in the default "done" text when nothing set a result.
@@ -405,7 +405,7 @@ namespace DevTools
 
         private void ExecuteCurItem(int index=-1)
         {
-            PerExecute();
+            PreExecute();
 
             if (mCurItem != null)
                 mCurItem.itemFunc();  // 执行注册的方法
@@ -425,7 +425,7 @@ namespace DevTools
             PostExecute();
         }
 
-        void PerExecute()
+        void PreExecute()
         {
             // The result is cleared before the handler runs, so PostExecute can tell whether the
             // handler reported anything.
@@ -493,7 +493,7 @@ namespace DevTools
             AddGMItem("图形/UI/切换 UIShader 到 UnlitTex", SetUIShader_Texture);
 
             AddGMItem("图形/场景/统一材质（看 Batches 消耗）", UnifySceneMaterials);
-            AddGMItem("图形/场景/简化模型（看三角片消耗）", SimplifySceneMeshs);
+            AddGMItem("图形/场景/简化模型（看三角片消耗）", SimplifySceneMeshes);
 
             AddGMItem("图形/场景/Shader/切换到指定 Shader", SetMeshShader);
             AddGMItem("图形/场景/Shader/切换到 UnlitTex", SetMeshShader_Texture);
@@ -644,7 +644,7 @@ namespace DevTools
         /// 将场景的网格全部设置为正方体，看顶点和三角面的消耗
         /// 测试是否是 0.5 毫秒还是 30 毫秒在消耗对吧？顶点数据的传输比较耗么
         /// </summary>
-        private void SimplifySceneMeshs()
+        private void SimplifySceneMeshes()
         {
             // CreatePrimitive adds a visible cube to the scene. Only its mesh is reused.
             var go = GameObject.CreatePrimitive(PrimitiveType.Cube);
@@ -859,7 +859,7 @@ namespace DevTools
             AddGMItem("销毁/基础组件/MonoBehaviour", ()=>{ DestroyObjects<MonoBehaviour>(); });
             AddGMItem("销毁/基础组件/Behaviour", ()=>{ DestroyObjects<Behaviour>(); });
             AddGMItem("销毁/基础组件/Component", ()=>{ DestroyObjects<Component>(); });
-            AddGMItem("销毁/基础组件/GameObject", DestoryAllGameObjects);
+            AddGMItem("销毁/基础组件/GameObject", DestroyAllGameObjects);
             
             // 2D 渲染
             AddGMItem("销毁/2D 渲染/Canvas", ()=>{ DestroyObjects<Canvas>(); });
@@ -881,13 +881,13 @@ namespace DevTools
             AddGMItem("销毁/物理/Collider", ()=>{ DestroyObjects<Collider>(); });
             
             // 自定义类型
-            AddGMItem("销毁/自定义类型", DestoryObjectsOfType, "Destory Type");
+            AddGMItem("销毁/自定义类型", DestroyObjectsOfType, "Destory Type");
         }
 
         /// <summary>
         /// 销毁所有的游戏对象
         /// </summary>
-        private void DestoryAllGameObjects()
+        private void DestroyAllGameObjects()
         {
             // Destroy is deferred to the end of the frame, so the count covers every object
             // requested in this pass.
@@ -910,7 +910,7 @@ namespace DevTools
         /// <summary>
         /// 销毁指定类型的对象
         /// </summary>
-        private void DestoryObjectsOfType()
+        private void DestroyObjectsOfType()
         {
             // The argument must be the type's full name including its namespace, because it is
             // compared against Type.FullName.
@@ -1342,7 +1342,7 @@ namespace DevTools
             // 摄像机开关测试
             AddGMItem("性能/镜头开关/UI 镜头", ToggleUICameras);
             AddGMItem("性能/镜头开关/MainCamera", ToggleMainCamera);
-            AddGMItem("性能/镜头开关/RT 镜头", ToggleRenterTextureCameras);
+            AddGMItem("性能/镜头开关/RT 镜头", ToggleRenderTextureCameras);
 
             // 渲染开关，看看性能瓶颈在 3D
             AddGMItem("性能/3D 渲染开关/Renderer", ()=>{ ToggleObjects<Renderer>(); });
@@ -1378,7 +1378,7 @@ namespace DevTools
             // 物理
             AddGMItem("性能/物理/设置物理更新时间", SetFixedDeltaTime, "SetFixedDeltaTime 0.02");
             AddGMItem("性能/物理/测量 Raycast 消耗", MeasureRaycastCost, "Raycast 100 1000 All=0");
-            AddGMItem("性能/物理/测量 Sphereast 消耗", MeasureSphereastCost, "Sphereast 100 0.25 1000 All=0");
+            AddGMItem("性能/物理/测量 Sphereast 消耗", MeasureSphereCastCost, "Sphereast 100 0.25 1000 All=0");
             AddGMItem("性能/物理/测量 OverlapSphere 消耗", MeasureOverlapSphereCost, "OverlapSphere 100 1");
             AddGMItem("性能/其它/遮挡剔除开关", ToggleOcclusionCulling);
             AddGMItem("性能/其它/AudioSource", ()=>{ ToggleObjects<AudioSource>(); });
@@ -1444,7 +1444,7 @@ namespace DevTools
         /// <summary>
         /// RT 镜头开关
         /// </summary>
-        private void ToggleRenterTextureCameras()
+        private void ToggleRenderTextureCameras()
         {
             var cameras = FindObjectsOfType<Camera>();
             // The value stays null when no camera renders to a texture, which tells that case
@@ -1734,7 +1734,7 @@ namespace DevTools
         /// <summary>
         /// 测量使用 SphereCast 探测场景性能
         /// </summary>
-        private void MeasureSphereastCost()
+        private void MeasureSphereCastCost()
         {
             var raycastNum = Convert.ToInt32(mCurArgs[1]);
             var radius = Convert.ToSingle(mCurArgs[2]);
