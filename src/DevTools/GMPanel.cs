@@ -590,20 +590,17 @@ namespace DevTools
             var mats = new HashSet<Material>();
             foreach (var renderer in renderers)
             {
-                var m = renderer.sharedMaterials;
-                foreach (var mat in m)
+                foreach (var mat in renderer.sharedMaterials)
                 {
-                    var shader = mat;
-                    mats.Add(shader);
+                    mats.Add(mat);
                 }
             }
 
             foreach (var mat in mats)
             {
-                var shader = mat;
-                if (shader != null && shader.shader != null)
+                if (mat != null && mat.shader != null)
                 {
-                    Debug.LogError("Mat: " + shader.name + ", Shader: " + shader.shader.name, mat);
+                    Debug.LogError("Mat: " + mat.name + ", Shader: " + mat.shader.name, mat);
                 }
             }
         }
@@ -621,8 +618,8 @@ namespace DevTools
         /// </summary>
         private void UnifySceneMaterials()
         {
-            var unlitTex = Shader.Find("Diffuse");                    
-            if (unlitTex == null)                                     
+            var diffuse = Shader.Find("Diffuse");                    
+            if (diffuse == null)                                      
             {                                                         
                 mCurResult = "错误，找不到 UI/Default Shader";        
                 return;                                               
@@ -630,7 +627,7 @@ namespace DevTools
                                                                       
             // One material and one blank 1024x1024 texture are shared by every MeshRenderer. Any
             // batch count left after this comes from something other than material differences.
-            var mat = new Material(unlitTex);                         
+            var mat = new Material(diffuse);                          
             mat.mainTexture = new Texture2D(1024, 1024);                              
                                                                       
             var meshRenderers = FindObjectsOfType<MeshRenderer>();                    
@@ -1573,9 +1570,9 @@ namespace DevTools
             else if (mode == 2)
                 cullMode = AnimatorCullingMode.CullCompletely;
 
-            var renderers = FindObjectsOfType<Animator>();
-            foreach (var renderer in renderers)
-                renderer.cullingMode = cullMode;
+            var animators = FindObjectsOfType<Animator>();
+            foreach (var animator in animators)
+                animator.cullingMode = cullMode;
 
             // 或者全部 AnimatorCullingMode.AlwaysAnimate 查看结果
             SetCurResult("设置完毕，当前：" + cullMode);
@@ -1785,7 +1782,6 @@ namespace DevTools
             watch.Start();
             var time1 = watch.Elapsed.TotalSeconds;
 
-            var ray = new Ray();
             var layerMask = Physics.DefaultRaycastLayers;
             var hitNum = 0;
             var position = Vector3.zero;

@@ -15,7 +15,7 @@ namespace RootMotion.FinalIK {
 		public override IKSolver GetIKSolver() {
 			// Hands the shared IK base the same solver instance the field holds, typed as
 			// IKSolver; returns null if the field is set to null.
-			return solver as IKSolver;
+			return solver;
 		}
 	
 		/// <summary> 

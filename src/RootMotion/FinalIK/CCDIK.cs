@@ -15,7 +15,7 @@ namespace RootMotion.FinalIK {
 		public override IKSolver GetIKSolver() {
 			// Returns the same instance held in the field, so any settings changed on the CCD
 			// solver are the ones the base runs.
-			return solver as IKSolver;
+			return solver;
 		}
 		
 		/// <summary>

@@ -15,7 +15,7 @@ namespace RootMotion.FinalIK {
 		public override IKSolver GetIKSolver() {
 			// The field starts as a new IKSolverFABRIK, so this only returns null if something
 			// later assigns null to the field.
-			return solver as IKSolver;
+			return solver;
 		}
 		
 		/// <summary>

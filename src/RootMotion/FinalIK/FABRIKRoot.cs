@@ -15,7 +15,7 @@ namespace RootMotion.FinalIK {
 		public override IKSolver GetIKSolver() {
 			// Exposes the root solver as the general IKSolver type, so the base never needs to
 			// know which variant this component holds.
-			return solver as IKSolver;
+			return solver;
 		}
 		
 		/// <summary>
